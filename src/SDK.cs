@@ -527,6 +527,7 @@ namespace Taldavia.WIFI
             Array.Copy(cfg.WEPKeys.packStruct, 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 7 + 128 * 3, 128);
 
             result = setDefaultConfigValues(cfgbytes);
+            ConvertByteArrayToConfig(ref cfgbytes, ref cfg);
 
             return result;
         }
