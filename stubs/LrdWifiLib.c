@@ -22,10 +22,21 @@ enum {
 #define CLIENT_NAME_SZ 17
 #define MAX_CFGS 20
 #define CRYPT_BUFFER_SIZE 120
+#define USER_NAME_SZ 65
+#define USER_PWD_SZ 65
+#define PSK_SZ 65
+#define CRED_POS 72       /* CRED_CA_POS, CRED_UCA_POS: a certificate or PAC file in a buffer */
+#define CRED_PFILE_POS 34 /* the PAC password in the userPwd buffer */
+#define CRED_CERT_SZ 48
+#define CRED_PFILE_SZ 32
+#define WEP_KEY_SZ 13
+#define NUM_WEP_KEYS 4
 
 /* values of SDK.cs's enums that the defaults use */
 #define POWERSAVE_FAST 2
 #define RADIOMODE_BGAN 11
+enum { EAP_NONE, EAP_LEAP, EAP_EAPFAST, EAP_PEAPMSCHAP, EAP_PEAPGTC, EAP_EAPTLS, EAP_EAPTTLS, EAP_PEAPTLS };
+enum { WEPLEN_NOT_SET, WEPLEN_40BIT, WEPLEN_128BIT };
 
 #pragma pack(push, 1)
 typedef struct {
@@ -197,4 +208,293 @@ SDCERR sanitizeProfiles(void)
     if (find(activeName) < 0 && numConfigs > 0)
         memcpy(activeName, configs[0].configName, CONFIG_NAME_SZ);
     return SDCERR_SUCCESS;
+}
+
+/*
+ * Security: each call works on the record it is handed. Every value is plain text inside the
+ * ranges of the CRYPT buffers that SDK.cs carries back (STANDIN.md), but for WEP keys, which live
+ * in the WEPKeys buffer: the transmit key's number in byte 0, then per key its WEPLEN and 13 bytes.
+ */
+
+/* Writes text, cut to size - 1 characters, as a nul-terminated field of size bytes. */
+static void put_text(unsigned char *field, size_t size, const char *text)
+{
+    size_t n = text ? strnlen(text, size - 1) : 0;
+    memset(field, 0, size);
+    if (n > 0)
+        memcpy(field, text, n);
+}
+
+/* Copies the text of a field of size bytes, with its nul, to out; never more than size bytes. */
+static void get_text(char *out, const unsigned char *field, size_t size)
+{
+    if (out == NULL)
+        return;
+    size_t n = strnlen((const char *)field, size - 1);
+    memcpy(out, field, n);
+    out[n] = '\0';
+}
+
+/* A certificate field: its file name, then its location as a digit in the field's last byte. */
+static void put_cert(unsigned char *field, const char *name, int32_t location)
+{
+    put_text(field, CRED_CERT_SZ - 1, name);
+    field[CRED_CERT_SZ - 1] = (unsigned char)('0' + location);
+}
+
+static void get_cert(char *name, int32_t *location, const unsigned char *field)
+{
+    get_text(name, field, CRED_CERT_SZ - 1);
+    *location = field[CRED_CERT_SZ - 1] ? field[CRED_CERT_SZ - 1] - '0' : 0;
+}
+
+/* The user name at the start of the userName buffer, the password at the start of userPwd. */
+static void put_login(SDCConfig *cfg, const char *user, const char *pwd, size_t pwdSize)
+{
+    put_text(cfg->userName.buffer, USER_NAME_SZ, user);
+    put_text(cfg->userPwd.buffer, pwdSize, pwd);
+}
+
+static void get_login(const SDCConfig *cfg, char *user, char *pwd, size_t pwdSize)
+{
+    get_text(user, cfg->userName.buffer, USER_NAME_SZ);
+    get_text(pwd, cfg->userPwd.buffer, pwdSize);
+}
+
+static unsigned char *wep_slot(SDCConfig *cfg, int32_t n)
+{
+    return cfg->WEPKeys.buffer + 1 + (n - 1) * (1 + WEP_KEY_SZ);
+}
+
+static size_t wep_size(int32_t keyLength)
+{
+    return keyLength == WEPLEN_40BIT ? 5 : keyLength == WEPLEN_128BIT ? WEP_KEY_SZ : 0;
+}
+
+static void put_wep(SDCConfig *cfg, int32_t n, int32_t keyLength, const unsigned char *key)
+{
+    unsigned char *slot = wep_slot(cfg, n);
+    memset(slot, 0, 1 + WEP_KEY_SZ);
+    slot[0] = (unsigned char)keyLength;
+    if (key != NULL)
+        memcpy(slot + 1, key, wep_size(keyLength));
+}
+
+static void get_wep(SDCConfig *cfg, int32_t n, int32_t *keyLength, unsigned char *key)
+{
+    unsigned char *slot = wep_slot(cfg, n);
+    *keyLength = slot[0];
+    if (key != NULL)
+        memcpy(key, slot + 1, wep_size(slot[0]));
+}
+
+static int wep_number(int32_t n)
+{
+    return n >= 1 && n <= NUM_WEP_KEYS;
+}
+
+SDCERR SetWEPKey(SDCConfig *cfg, int32_t nWepKey, int32_t keyLength, const unsigned char *key,
+                 unsigned char txKey)
+{
+    if (!wep_number(nWepKey))
+        return SDCERR_INVALID_PARAMETER;
+    put_wep(cfg, nWepKey, keyLength, key);
+    if (txKey == 1)
+        cfg->WEPKeys.buffer[0] = (unsigned char)nWepKey;
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetWEPKey(SDCConfig *cfg, int32_t nWepKey, int32_t *keyLength, unsigned char *key,
+                 unsigned char *txKey)
+{
+    if (!wep_number(nWepKey))
+        return SDCERR_INVALID_PARAMETER;
+    get_wep(cfg, nWepKey, keyLength, key);
+    *txKey = cfg->WEPKeys.buffer[0] == nWepKey;
+    return SDCERR_SUCCESS;
+}
+
+SDCERR SetMultipleWEPKeys(SDCConfig *cfg, int32_t nTxKey,
+                          int32_t key1Length, const unsigned char *key1,
+                          int32_t key2Length, const unsigned char *key2,
+                          int32_t key3Length, const unsigned char *key3,
+                          int32_t key4Length, const unsigned char *key4)
+{
+    int32_t lengths[NUM_WEP_KEYS] = { key1Length, key2Length, key3Length, key4Length };
+    const unsigned char *keys[NUM_WEP_KEYS] = { key1, key2, key3, key4 };
+    if (!wep_number(nTxKey))
+        return SDCERR_INVALID_PARAMETER;
+    for (int i = 0; i < NUM_WEP_KEYS; i++)
+        if (lengths[i] != WEPLEN_NOT_SET)
+            put_wep(cfg, i + 1, lengths[i], keys[i]);
+    cfg->WEPKeys.buffer[0] = (unsigned char)nTxKey;
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetMultipleWEPKeys(SDCConfig *cfg, int32_t *nTxKey,
+                          int32_t *key1Length, unsigned char *key1,
+                          int32_t *key2Length, unsigned char *key2,
+                          int32_t *key3Length, unsigned char *key3,
+                          int32_t *key4Length, unsigned char *key4)
+{
+    *nTxKey = cfg->WEPKeys.buffer[0];
+    get_wep(cfg, 1, key1Length, key1);
+    get_wep(cfg, 2, key2Length, key2);
+    get_wep(cfg, 3, key3Length, key3);
+    get_wep(cfg, 4, key4Length, key4);
+    return SDCERR_SUCCESS;
+}
+
+/* A passphrase of 8 to 63 characters, or 64 hex digits. */
+SDCERR SetPSK(SDCConfig *cfg, const char *psk)
+{
+    size_t n = strnlen(psk, PSK_SZ);
+    int hex = n == 64 && strspn(psk, "0123456789abcdefABCDEF") == 64;
+    if ((n < 8 || n > 63) && !hex)
+        return SDCERR_INVALID_PARAMETER;
+    put_text(cfg->PSK.buffer, PSK_SZ, psk);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetPSK(SDCConfig *cfg, char *psk)
+{
+    get_text(psk, cfg->PSK.buffer, PSK_SZ);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR SetLEAPCred(SDCConfig *cfg, const char *user, const char *pwd)
+{
+    if (cfg->eapType != EAP_LEAP)
+        return SDCERR_INVALID_EAP_TYPE;
+    put_login(cfg, user, pwd, USER_PWD_SZ);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetLEAPCred(SDCConfig *cfg, char *user, char *pwd)
+{
+    if (cfg->eapType != EAP_LEAP)
+        return SDCERR_INVALID_EAP_TYPE;
+    get_login(cfg, user, pwd, USER_PWD_SZ);
+    return SDCERR_SUCCESS;
+}
+
+/* EAP-FAST: the password before the PAC password in userPwd, the PAC file name in userName. */
+SDCERR SetEAPFASTCred(SDCConfig *cfg, const char *user, const char *pwd, const char *pacFile,
+                      const char *pacPwd)
+{
+    if (cfg->eapType != EAP_EAPFAST)
+        return SDCERR_INVALID_EAP_TYPE;
+    put_login(cfg, user, pwd, CRED_PFILE_POS);
+    put_text(cfg->userName.buffer + CRED_POS, CRED_PFILE_SZ, pacFile);
+    put_text(cfg->userPwd.buffer + CRED_PFILE_POS, CRED_PFILE_SZ, pacPwd);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetEAPFASTCred(SDCConfig *cfg, char *user, char *pwd, char *pacFile, char *pacPwd)
+{
+    if (cfg->eapType != EAP_EAPFAST)
+        return SDCERR_INVALID_EAP_TYPE;
+    get_login(cfg, user, pwd, CRED_PFILE_POS);
+    get_text(pacFile, cfg->userName.buffer + CRED_POS, CRED_PFILE_SZ);
+    get_text(pacPwd, cfg->userPwd.buffer + CRED_PFILE_POS, CRED_PFILE_SZ);
+    return SDCERR_SUCCESS;
+}
+
+/* PEAP-GTC, PEAP-MSCHAP and EAP-TTLS: user and password, the CA certificate in userName. */
+static SDCERR set_password_cred(SDCConfig *cfg, int32_t eapType, const char *user, const char *pwd,
+                                int32_t caLocation, const char *caCert)
+{
+    if (cfg->eapType != eapType)
+        return SDCERR_INVALID_EAP_TYPE;
+    put_login(cfg, user, pwd, USER_PWD_SZ);
+    put_cert(cfg->userName.buffer + CRED_POS, caCert, caLocation);
+    return SDCERR_SUCCESS;
+}
+
+static SDCERR get_password_cred(SDCConfig *cfg, int32_t eapType, char *user, char *pwd,
+                                int32_t *caLocation, char *caCert)
+{
+    if (cfg->eapType != eapType)
+        return SDCERR_INVALID_EAP_TYPE;
+    get_login(cfg, user, pwd, USER_PWD_SZ);
+    get_cert(caCert, caLocation, cfg->userName.buffer + CRED_POS);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR SetPEAPGTCCred(SDCConfig *cfg, const char *user, const char *pwd, int32_t caLocation,
+                      const char *caCert)
+{
+    return set_password_cred(cfg, EAP_PEAPGTC, user, pwd, caLocation, caCert);
+}
+
+SDCERR GetPEAPGTCCred(SDCConfig *cfg, char *user, char *pwd, int32_t *caLocation, char *caCert)
+{
+    return get_password_cred(cfg, EAP_PEAPGTC, user, pwd, caLocation, caCert);
+}
+
+SDCERR SetPEAPMSCHAPCred(SDCConfig *cfg, const char *user, const char *pwd, int32_t caLocation,
+                         const char *caCert)
+{
+    return set_password_cred(cfg, EAP_PEAPMSCHAP, user, pwd, caLocation, caCert);
+}
+
+SDCERR GetPEAPMSCHAPCred(SDCConfig *cfg, char *user, char *pwd, int32_t *caLocation, char *caCert)
+{
+    return get_password_cred(cfg, EAP_PEAPMSCHAP, user, pwd, caLocation, caCert);
+}
+
+SDCERR SetEAPTTLSCred(SDCConfig *cfg, const char *user, const char *pwd, int32_t caLocation,
+                      const char *caCert)
+{
+    return set_password_cred(cfg, EAP_EAPTTLS, user, pwd, caLocation, caCert);
+}
+
+SDCERR GetEAPTTLSCred(SDCConfig *cfg, char *user, char *pwd, int32_t *caLocation, char *caCert)
+{
+    return get_password_cred(cfg, EAP_EAPTTLS, user, pwd, caLocation, caCert);
+}
+
+/* EAP-TLS and PEAP-TLS: the user and the user certificate in userName, the CA certificate in userPwd. */
+static SDCERR set_tls_cred(SDCConfig *cfg, int32_t eapType, const char *user, const char *userCert,
+                           int32_t caLocation, const char *caCert)
+{
+    if (cfg->eapType != eapType)
+        return SDCERR_INVALID_EAP_TYPE;
+    put_text(cfg->userName.buffer, USER_NAME_SZ, user);
+    put_text(cfg->userName.buffer + CRED_POS, CRED_CERT_SZ, userCert);
+    put_cert(cfg->userPwd.buffer + CRED_POS, caCert, caLocation);
+    return SDCERR_SUCCESS;
+}
+
+static SDCERR get_tls_cred(SDCConfig *cfg, int32_t eapType, char *user, char *userCert,
+                           int32_t *caLocation, char *caCert)
+{
+    if (cfg->eapType != eapType)
+        return SDCERR_INVALID_EAP_TYPE;
+    get_text(user, cfg->userName.buffer, USER_NAME_SZ);
+    get_text(userCert, cfg->userName.buffer + CRED_POS, CRED_CERT_SZ);
+    get_cert(caCert, caLocation, cfg->userPwd.buffer + CRED_POS);
+    return SDCERR_SUCCESS;
+}
+
+SDCERR SetEAPTLSCred(SDCConfig *cfg, const char *user, const char *userCert, int32_t caLocation,
+                     const char *caCert)
+{
+    return set_tls_cred(cfg, EAP_EAPTLS, user, userCert, caLocation, caCert);
+}
+
+SDCERR GetEAPTLSCred(SDCConfig *cfg, char *user, char *userCert, int32_t *caLocation, char *caCert)
+{
+    return get_tls_cred(cfg, EAP_EAPTLS, user, userCert, caLocation, caCert);
+}
+
+SDCERR SetPEAPTLSCred(SDCConfig *cfg, const char *user, const char *userCert, int32_t caLocation,
+                      const char *caCert)
+{
+    return set_tls_cred(cfg, EAP_PEAPTLS, user, userCert, caLocation, caCert);
+}
+
+SDCERR GetPEAPTLSCred(SDCConfig *cfg, char *user, char *userCert, int32_t *caLocation, char *caCert)
+{
+    return get_tls_cred(cfg, EAP_PEAPTLS, user, userCert, caLocation, caCert);
 }
