@@ -6,7 +6,10 @@
  * SDK.cs packs and unpacks (../shared/STANDIN.md), and exports only the entry points SDK.cs calls.
  */
 #define _POSIX_C_SOURCE 200809L
+#include <ctype.h>
 #include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 
 typedef int32_t SDCERR;
@@ -31,6 +34,10 @@ enum {
 #define CRED_PFILE_SZ 32
 #define WEP_KEY_SZ 13
 #define NUM_WEP_KEYS 4
+#define CERT_PATH_SZ 65
+
+/* version of this stand-in, 3.5.1.0, as sdkVersion gives it */
+#define SDK_VERSION 0x03050100
 
 /* values of SDK.cs's enums that the defaults use */
 #define POWERSAVE_FAST 2
@@ -52,12 +59,47 @@ typedef struct {
     int32_t txPower, authType, eapType, powerSave, wepType, bitRate, radioMode;
     CRYPT userName, userPwd, PSK, WEPKeys;
 } SDCConfig;
+
+typedef struct {
+    uint32_t fragThreshold, RTSThreshold, RxDiversity, TxDiversity, roamTrigger, roamDelta,
+        roamPeriod, preamble, g_shortslot, BTcoexist, pingPayload, pingTimeout, pingDelay,
+        radioState, displayPasswords, adminOverride, txMax, FCCtest, testChannel, testRate,
+        testPower, regDomain, ledUsed, txTestTimeout, WMEenabled, CCXFeatures;
+    char certPath[CERT_PATH_SZ];
+    CRYPT adminPassword;
+    uint32_t bLRS, avgWindow, probeDelay, polledIRQ, keepAlive, trayIcon, aggScanTimer,
+        authTimeout, autoProfile, PMKcaching, defAdhocChannel, silentRunning, scanDFSTime,
+        suppInfo, uAPSD, txMaxA, adminFiles, DFSchannels, interferenceMode, authServerType,
+        TTLSInnerMethod, aLRS;
+    uint16_t roamPeriodms, Reserved;
+    uint32_t Reserved1;
+} SDCGlobalConfig;
+
+typedef struct {
+    char clientName[CLIENT_NAME_SZ];
+    int32_t powerSave, txPower, bitRate, radioMode;
+} SDC3rdPartyConfig;
+
+typedef struct {
+    uint32_t numConfigs;
+    uint8_t globalConfigPresent, thirdPartyConfigPresent;
+    uint32_t sdkVersion;
+} CONFIG_FILE_INFO;
 #pragma pack(pop)
+
+typedef struct {
+    uint32_t numConfigs;
+    SDCConfig *configs;
+    SDC3rdPartyConfig *configThirdParty;
+    SDCGlobalConfig *configGlobal;
+} SDC_ALL;
 
 /* the configuration database */
 static SDCConfig configs[MAX_CFGS];
 static uint32_t numConfigs;
 static char activeName[CONFIG_NAME_SZ];
+static SDCGlobalConfig globals;
+static SDC3rdPartyConfig thirdParty;
 static int started;
 
 /* Fills cfg with the default values: empty name and SSID, open, no EAP, no WEP, automatic rate. */
@@ -68,7 +110,7 @@ static void default_config(SDCConfig *cfg)
     cfg->radioMode = RADIOMODE_BGAN;
 }
 
-/* Lays the database as the radio first holds it: one active config "Default". */
+/* Lays the database as the radio first holds it: one active config "Default", default globals. */
 static void start(void)
 {
     if (started)
@@ -78,6 +120,17 @@ static void start(void)
     strcpy(configs[0].configName, "Default");
     numConfigs = 1;
     strcpy(activeName, "Default");
+    globals.fragThreshold = 2346;
+    globals.RTSThreshold = 2347;
+    globals.roamTrigger = 70;
+    globals.roamDelta = 5;
+    globals.roamPeriod = 10;
+    globals.pingPayload = 32;
+    globals.pingTimeout = 5000;
+    globals.probeDelay = 120000;
+    globals.authTimeout = 8;
+    globals.defAdhocChannel = 1;
+    globals.scanDFSTime = 300;
 }
 
 /* Index of the config of that name (case sensitive) among the first count, or -1. */
@@ -497,4 +550,158 @@ SDCERR SetPEAPTLSCred(SDCConfig *cfg, const char *user, const char *userCert, in
 SDCERR GetPEAPTLSCred(SDCConfig *cfg, char *user, char *userCert, int32_t *caLocation, char *caCert)
 {
     return get_tls_cred(cfg, EAP_PEAPTLS, user, userCert, caLocation, caCert);
+}
+
+static int within(uint32_t value, uint32_t low, uint32_t high)
+{
+    return value >= low && value <= high;
+}
+
+SDCERR GetGlobalSettings(SDCGlobalConfig *gcfg)
+{
+    start();
+    *gcfg = globals;
+    return SDCERR_SUCCESS;
+}
+
+/* Keeps the old record when a value lies outside SDK.cs's limits. */
+SDCERR SetGlobalSettings(const SDCGlobalConfig *gcfg)
+{
+    start();
+    if (!within(gcfg->fragThreshold, 256, 2346) || !within(gcfg->RTSThreshold, 0, 2347)
+        || !within(gcfg->authTimeout, 3, 60) || !within(gcfg->scanDFSTime, 20, 500)
+        || !within(gcfg->probeDelay, 0, 7200000))
+        return SDCERR_INVALID_VALUE;
+    globals = *gcfg;
+    return SDCERR_SUCCESS;
+}
+
+int32_t GetCurrentDomain(void)
+{
+    start();
+    return (int32_t)globals.regDomain;
+}
+
+int32_t GetCurrentDomainEx(void)
+{
+    return GetCurrentDomain();
+}
+
+/* The client name is "WM" while the stored one is empty. */
+SDCERR Get3rdPartyConfig(SDC3rdPartyConfig *cfg3rd)
+{
+    *cfg3rd = thirdParty;
+    if (cfg3rd->clientName[0] == '\0')
+        strcpy(cfg3rd->clientName, "WM");
+    return SDCERR_SUCCESS;
+}
+
+SDCERR Set3rdPartyConfig(const SDC3rdPartyConfig *cfg3rd)
+{
+    thirdParty = *cfg3rd;
+    return SDCERR_SUCCESS;
+}
+
+/*
+ * Export and import: a settings file is plain text, a line a record. Its first line names the
+ * stand-in and the sdkVersion that wrote it; then a line for each record, its kind ("config",
+ * "global" or "thirdparty") and its bytes in hex.
+ */
+#define FILE_HEADER "LrdWifiLib"
+#define LINE_SZ 2048
+
+static void put_record(FILE *file, const char *kind, const void *record, size_t size)
+{
+    fprintf(file, "%s ", kind);
+    for (size_t i = 0; i < size; i++)
+        fprintf(file, "%02x", ((const unsigned char *)record)[i]);
+    fputc('\n', file);
+}
+
+/* Reads a record of size bytes from its hex digits; 0 when the text is not that. */
+static int get_record(void *record, size_t size, const char *hex)
+{
+    for (size_t i = 0; i < size; i++) {
+        char pair[3] = { hex[2 * i], hex[2 * i + 1], '\0' };
+        if (!isxdigit((unsigned char)pair[0]) || !isxdigit((unsigned char)pair[1]))
+            return 0;
+        ((unsigned char *)record)[i] = (unsigned char)strtoul(pair, NULL, 16);
+    }
+    return hex[2 * size] == '\n' || hex[2 * size] == '\0';
+}
+
+SDCERR exportSettings(const char *name, const SDC_ALL *all)
+{
+    FILE *file = fopen(name, "w");
+    if (file == NULL)
+        return SDCERR_INVALID_FILE;
+    fprintf(file, "%s %u\n", FILE_HEADER, SDK_VERSION);
+    for (uint32_t i = 0; all->configs != NULL && i < all->numConfigs; i++)
+        put_record(file, "config", &all->configs[i], sizeof(SDCConfig));
+    if (all->configGlobal != NULL)
+        put_record(file, "global", all->configGlobal, sizeof(SDCGlobalConfig));
+    if (all->configThirdParty != NULL)
+        put_record(file, "thirdparty", all->configThirdParty, sizeof(SDC3rdPartyConfig));
+    return fclose(file) == 0 ? SDCERR_SUCCESS : SDCERR_INVALID_FILE;
+}
+
+/* Reads one record line into the caller's records in all, when all is given; 0 when it is not one. */
+static int read_line(const char *line, SDC_ALL *all, CONFIG_FILE_INFO *info)
+{
+    SDCConfig cfg;
+    SDCGlobalConfig gcfg;
+    SDC3rdPartyConfig cfg3rd;
+    if (strncmp(line, "config ", 7) == 0) {
+        if (info->numConfigs == MAX_CFGS || !get_record(&cfg, sizeof cfg, line + 7))
+            return 0;
+        if (all != NULL)
+            all->configs[info->numConfigs] = cfg;
+        info->numConfigs++;
+    } else if (strncmp(line, "global ", 7) == 0) {
+        if (!get_record(&gcfg, sizeof gcfg, line + 7))
+            return 0;
+        if (all != NULL)
+            *all->configGlobal = gcfg;
+        info->globalConfigPresent = 1;
+    } else if (strncmp(line, "thirdparty ", 11) == 0) {
+        if (!get_record(&cfg3rd, sizeof cfg3rd, line + 11))
+            return 0;
+        if (all != NULL)
+            *all->configThirdParty = cfg3rd;
+        info->thirdPartyConfigPresent = 1;
+    } else {
+        return 0;
+    }
+    return 1;
+}
+
+/* Reads a settings file: what it holds into info, its records into all when all is given. */
+static SDCERR read_settings(const char *name, SDC_ALL *all, CONFIG_FILE_INFO *info)
+{
+    char line[LINE_SZ];
+    unsigned int version = 0;
+    FILE *file = fopen(name, "r");
+    memset(info, 0, sizeof *info);
+    if (file == NULL)
+        return SDCERR_INVALID_FILE;
+    int valid = fgets(line, sizeof line, file) != NULL
+        && sscanf(line, FILE_HEADER " %u", &version) == 1;
+    info->sdkVersion = version;
+    while (valid && fgets(line, sizeof line, file) != NULL)
+        valid = read_line(line, all, info);
+    fclose(file);
+    if (all != NULL)
+        all->numConfigs = info->numConfigs;
+    return valid ? SDCERR_SUCCESS : SDCERR_INVALID_FILE;
+}
+
+SDCERR importSettings(const char *name, SDC_ALL *all)
+{
+    CONFIG_FILE_INFO info;
+    return read_settings(name, all, &info);
+}
+
+SDCERR GetConfigFileInfo(const char *name, CONFIG_FILE_INFO *info)
+{
+    return read_settings(name, NULL, info);
 }

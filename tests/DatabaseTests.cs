@@ -22,7 +22,7 @@ namespace Taldavia.WIFI.Tests
             savedActive = CurrentConfig();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             SDK.SetAllConfigs(savedNum, saved);
             SDK.ActivateConfig(savedActive);
