@@ -7,10 +7,16 @@
  */
 #define _POSIX_C_SOURCE 200809L
 #include <ctype.h>
+#include <netinet/in.h>
+#include <poll.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/socket.h>
+#include <sys/utsname.h>
+#include <time.h>
+#include <unistd.h>
 
 typedef int32_t SDCERR;
 enum {
@@ -36,14 +42,19 @@ enum {
 #define NUM_WEP_KEYS 4
 #define CERT_PATH_SZ 65
 
-/* version of this stand-in, 3.5.1.0, as sdkVersion gives it */
+/* version of this stand-in, as sdkVersion and as LRD_WF_GetComponentVersions give it */
 #define SDK_VERSION 0x03050100
+#define SDK_VERSION_TEXT "3.5.1.0"
 
 /* values of SDK.cs's enums that the defaults use */
 #define POWERSAVE_FAST 2
 #define RADIOMODE_BGAN 11
 enum { EAP_NONE, EAP_LEAP, EAP_EAPFAST, EAP_PEAPMSCHAP, EAP_PEAPGTC, EAP_EAPTLS, EAP_EAPTTLS, EAP_PEAPTLS };
 enum { WEPLEN_NOT_SET, WEPLEN_40BIT, WEPLEN_128BIT };
+enum { CARDSTATE_NOT_ASSOCIATED = 1, CARDSTATE_ASSOCIATED = 2, CARDSTATE_DISABLED = 6 };
+#define RADIOCHIPSET_SDC45 6
+#define NDIS62 4
+#define RADIOTYPE_NABG 3
 
 #pragma pack(push, 1)
 typedef struct {
@@ -85,7 +96,25 @@ typedef struct {
     uint8_t globalConfigPresent, thirdPartyConfigPresent;
     uint32_t sdkVersion;
 } CONFIG_FILE_INFO;
+
+typedef struct {
+    int32_t cardState;
+    char configName[CONFIG_NAME_SZ];
+    uint8_t client_MAC[6], client_IP[4];
+    char clientName[CLIENT_NAME_SZ];
+    uint8_t AP_MAC[6], AP_IP[4];
+    char APName[CLIENT_NAME_SZ];
+    int32_t eapType, channel, rssi, bitRate, txPower, driverVersion, radioType, DTIM,
+        beaconPeriod, beaconsReceived;
+} CF10G_STATUS;
 #pragma pack(pop)
+
+/* an access point that the radio hears: 88 bytes, no padding */
+typedef struct {
+    char ssid[40];
+    char bssid[20];
+    int32_t freq, channel, rssi, security, eapType, wepType, adHocMode;
+} SCAN_ITEM;
 
 typedef struct {
     uint32_t numConfigs;
@@ -101,6 +130,7 @@ static char activeName[CONFIG_NAME_SZ];
 static SDCGlobalConfig globals;
 static SDC3rdPartyConfig thirdParty;
 static int started;
+static int radioOn = 1;
 
 /* Fills cfg with the default values: empty name and SSID, open, no EAP, no WEP, automatic rate. */
 static void default_config(SDCConfig *cfg)
@@ -224,13 +254,20 @@ SDCERR ActivateConfig(const char *name)
     return SDCERR_SUCCESS;
 }
 
-SDCERR GetCurrentConfig(uint32_t *num, char *name)
+/* The active config, or NULL when there is none or the radio is off. */
+static SDCConfig *active_config(void)
 {
     start();
     int i = find(activeName);
-    *num = i < 0 ? 0 : (uint32_t)i + 1;
-    if (i >= 0)
-        memcpy(name, configs[i].configName, CONFIG_NAME_SZ);
+    return radioOn && i >= 0 ? &configs[i] : NULL;
+}
+
+SDCERR GetCurrentConfig(uint32_t *num, char *name)
+{
+    SDCConfig *cfg = active_config();
+    *num = cfg == NULL ? 0 : (uint32_t)(cfg - configs) + 1;
+    if (cfg != NULL)
+        memcpy(name, cfg->configName, CONFIG_NAME_SZ);
     return SDCERR_SUCCESS;
 }
 
@@ -704,4 +741,237 @@ SDCERR importSettings(const char *name, SDC_ALL *all)
 SDCERR GetConfigFileInfo(const char *name, CONFIG_FILE_INFO *info)
 {
     return read_settings(name, NULL, info);
+}
+
+/*
+ * The simulated radio: a plain device with fixed identity and versions. The access points it
+ * hears are read at each call from the scan file, one a line:
+ * ssid bssid freq channel rssi security eapType wepType adHocMode.
+ */
+#define SCANITEM_SIZE 92
+#define COMPONENT_NAME_SIZE 32
+
+int SDCGetOSVersionNum(uint32_t *major, uint32_t *minor)
+{
+    struct utsname name;
+    return uname(&name) == 0 && sscanf(name.release, "%u.%u", major, minor) == 2;
+}
+
+SDCERR LRD_WF_GetComponentVersions(char *buffer, uint32_t bufSize, uint32_t *numItemsFound)
+{
+    static const char *const components[][2] = {
+        { "SDK", SDK_VERSION_TEXT }, { "DRIVER", "3.5.0.12" }, { "FIRMWARE", "7.1.0.2" }
+    };
+    uint32_t n = 0;
+    for (; n < sizeof components / sizeof components[0] && n < bufSize; n++) {
+        char *item = buffer + 2 * COMPONENT_NAME_SIZE * n;
+        memset(item, 0, 2 * COMPONENT_NAME_SIZE);
+        strcpy(item, components[n][0]);
+        strcpy(item + COMPONENT_NAME_SIZE, components[n][1]);
+    }
+    *numItemsFound = n;
+    return SDCERR_SUCCESS;
+}
+
+int32_t getChipSet(void)
+{
+    return RADIOCHIPSET_SDC45;
+}
+
+int32_t DriverNdisVer(void)
+{
+    return NDIS62;
+}
+
+void get_IF_name2(char *name)
+{
+    strcpy(name, "wlan0");
+}
+
+SDCERR RadioDisable(void)
+{
+    radioOn = 0;
+    return SDCERR_SUCCESS;
+}
+
+SDCERR RadioEnable(void)
+{
+    radioOn = 1;
+    return SDCERR_SUCCESS;
+}
+
+/* The scan file: LRD_WF_SCAN_FILE, else scan.txt in the working directory; NULL when none is heard. */
+static FILE *open_scan(void)
+{
+    const char *name = getenv("LRD_WF_SCAN_FILE");
+    return radioOn ? fopen(name != NULL ? name : "scan.txt", "r") : NULL;
+}
+
+/* Reads the next access point of the scan file; 0 at its end. Lines that are not one are passed over. */
+static int next_ap(FILE *file, SCAN_ITEM *ap)
+{
+    char line[LINE_SZ];
+    while (fgets(line, sizeof line, file) != NULL) {
+        memset(ap, 0, sizeof *ap);
+        if (sscanf(line, "%39s %19s %d %d %d %d %d %d %d", ap->ssid, ap->bssid, &ap->freq,
+                   &ap->channel, &ap->rssi, &ap->security, &ap->eapType, &ap->wepType,
+                   &ap->adHocMode) == 9)
+            return 1;
+    }
+    return 0;
+}
+
+/* The first access point heard with that SSID; 0 when none is. */
+static int heard(const char *ssid, SCAN_ITEM *ap)
+{
+    int found = 0;
+    FILE *file = open_scan();
+    while (file != NULL && !found && next_ap(file, ap))
+        found = strncmp(ap->ssid, ssid, SSID_SZ) == 0;
+    if (file != NULL)
+        fclose(file);
+    return found;
+}
+
+SDCERR GetBSSIDList(unsigned char *list, uint32_t *numBufEntries)
+{
+    uint32_t count = 0;
+    SCAN_ITEM ap;
+    FILE *file = open_scan();
+    while (file != NULL && count < *numBufEntries && next_ap(file, &ap))
+        memcpy(list + sizeof count + SCANITEM_SIZE * count++, &ap, sizeof ap);
+    if (file != NULL)
+        fclose(file);
+    memcpy(list, &count, sizeof count);
+    *numBufEntries = count;
+    return SDCERR_SUCCESS;
+}
+
+SDCERR GetCurrentStatus(CF10G_STATUS *status)
+{
+    static const uint8_t mac[6] = { 0x00, 0x17, 0x23, 0x5a, 0x10, 0x01 };
+    SDCConfig *cfg = active_config();
+    SCAN_ITEM ap;
+    memset(status, 0, sizeof *status);
+    status->cardState = radioOn ? CARDSTATE_NOT_ASSOCIATED : CARDSTATE_DISABLED;
+    if (!radioOn)
+        return SDCERR_SUCCESS;
+    memcpy(status->client_MAC, mac, sizeof mac);
+    status->driverVersion = SDK_VERSION;
+    status->radioType = RADIOTYPE_NABG;
+    status->DTIM = 1;
+    status->beaconPeriod = 100;
+    if (cfg == NULL)
+        return SDCERR_SUCCESS;
+    memcpy(status->configName, cfg->configName, CONFIG_NAME_SZ);
+    memcpy(status->clientName, cfg->clientName, CLIENT_NAME_SZ);
+    status->eapType = cfg->eapType;
+    status->bitRate = cfg->bitRate;
+    status->txPower = cfg->txPower;
+    if (!heard(cfg->SSID, &ap))
+        return SDCERR_SUCCESS;
+    status->cardState = CARDSTATE_ASSOCIATED;
+    sscanf(ap.bssid, "%hhx:%hhx:%hhx:%hhx:%hhx:%hhx", &status->AP_MAC[0], &status->AP_MAC[1],
+           &status->AP_MAC[2], &status->AP_MAC[3], &status->AP_MAC[4], &status->AP_MAC[5]);
+    status->channel = ap.channel;
+    status->rssi = ap.rssi;
+    return SDCERR_SUCCESS;
+}
+
+typedef struct {
+    uint8_t len;
+    uint8_t val[32];
+} LRD_WF_SSID;
+
+SDCERR LRD_WF_GetSSID(LRD_WF_SSID *ssid)
+{
+    SDCConfig *cfg = active_config();
+    SCAN_ITEM ap;
+    memset(ssid, 0, sizeof *ssid);
+    if (cfg != NULL && heard(cfg->SSID, &ap)) {
+        ssid->len = (uint8_t)strnlen(ap.ssid, sizeof ssid->val);
+        memcpy(ssid->val, ap.ssid, ssid->len);
+    }
+    return SDCERR_SUCCESS;
+}
+
+/* The internet checksum of an ICMP message. */
+static uint16_t checksum(const unsigned char *data, size_t size)
+{
+    uint32_t sum = 0;
+    for (size_t i = 0; i + 1 < size; i += 2)
+        sum += (uint32_t)(data[i] << 8 | data[i + 1]);
+    if (size % 2)
+        sum += (uint32_t)data[size - 1] << 8;
+    while (sum >> 16)
+        sum = (sum & 0xffff) + (sum >> 16);
+    return (uint16_t)~sum;
+}
+
+static long now_ms(void)
+{
+    struct timespec now;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return now.tv_sec * 1000L + now.tv_nsec / 1000000L;
+}
+
+/* Waits up to timeout ms for the echo reply with the id and sequence number of the request. */
+static int await_reply(int sock, const unsigned char *request, size_t size, uint32_t timeout)
+{
+    unsigned char *reply = malloc(60 + size);
+    long deadline = now_ms() + timeout, left;
+    struct pollfd ready = { sock, POLLIN, 0 };
+    int found = 0;
+    while (reply != NULL && !found && (left = deadline - now_ms()) > 0
+           && poll(&ready, 1, (int)left) > 0) {
+        ssize_t n = recv(sock, reply, 60 + size, 0);
+        size_t header = n > 0 ? (size_t)(reply[0] & 0x0f) * 4 : 0;
+        found = n > 0 && (size_t)n >= header + 8 && reply[header] == 0
+            && memcmp(reply + header + 4, request + 4, 4) == 0;
+    }
+    free(reply);
+    return found;
+}
+
+/* Lays an ICMP echo request of size bytes: type 8, this process's id, the sequence number. */
+static void lay_echo(unsigned char *request, size_t size, uint16_t sequence)
+{
+    uint16_t id = (uint16_t)getpid();
+    request[0] = 8;
+    request[4] = (unsigned char)(id >> 8);
+    request[5] = (unsigned char)id;
+    request[6] = (unsigned char)(sequence >> 8);
+    request[7] = (unsigned char)sequence;
+    for (size_t i = 8; i < size; i++)
+        request[i] = (unsigned char)i;
+    uint16_t sum = checksum(request, size);
+    request[2] = (unsigned char)(sum >> 8);
+    request[3] = (unsigned char)sum;
+}
+
+/* Sends a real ICMP echo of payloadSize bytes through a raw socket, and waits for its reply. */
+SDCERR LRD_WF_IcmpSendEcho(const unsigned char *address, uint32_t addressLen, uint32_t payloadSize,
+                           uint32_t timeout)
+{
+    static uint16_t sequence;
+    if (addressLen != 4)
+        return SDCERR_INVALID_PARAMETER;
+    if (!radioOn)
+        return SDCERR_FAIL;
+    size_t size = 8 + (size_t)payloadSize;
+    unsigned char *request = calloc(size, 1);
+    int sock = socket(AF_INET, SOCK_RAW, IPPROTO_ICMP);
+    struct sockaddr_in to = { 0 };
+    to.sin_family = AF_INET;
+    memcpy(&to.sin_addr, address, 4);
+    int found = 0;
+    if (sock >= 0 && request != NULL) {
+        lay_echo(request, size, ++sequence);
+        found = sendto(sock, request, size, 0, (struct sockaddr *)&to, sizeof to) == (ssize_t)size
+            && await_reply(sock, request, size, timeout);
+    }
+    if (sock >= 0)
+        close(sock);
+    free(request);
+    return found ? SDCERR_SUCCESS : SDCERR_FAIL;
 }
