@@ -145,84 +145,74 @@ namespace Taldavia.WIFI.Tests
             }
         }
 
-        [Fact]
-        public void SetPEAPGTCCredThenGetPEAPGTCCred()
+        private delegate SDCERR SetPasswordCred(ref SDCConfig cfg, string username, string password, CERTLOCATION location, byte[] caCert);
+        private delegate SDCERR GetPasswordCred(ref SDCConfig cfg, StringBuilder username, StringBuilder password, ref CERTLOCATION location, byte[] caCert);
+        private delegate SDCERR SetTLSCred(ref SDCConfig cfg, string username, byte[] userCert, CERTLOCATION location, byte[] caCert);
+        private delegate SDCERR GetTLSCred(ref SDCConfig cfg, StringBuilder username, byte[] userCert, ref CERTLOCATION location, byte[] caCert);
+
+        //! <summary>A CA certificate name as long as a certificate field holds.</summary>
+        private static readonly string CaCert = new string('c', CRED_CERT_SZ - 2);
+
+        //! <summary>PEAP-GTC, PEAP-MSCHAP and EAP-TTLS: user, password and CA certificate.</summary>
+        private static void CheckPasswordCred(EAPTYPE eapType, SetPasswordCred set, GetPasswordCred get)
         {
-            SDCConfig cfg = EapConfig(EAPTYPE.EAP_PEAPGTC);
-            SDK.SetPEAPGTCCred(ref cfg, "gtc-user", "gtc-pass", CERTLOCATION.CERT_FILE, Text("gtc-ca.pem"));
+            SDCConfig cfg = EapConfig(eapType);
+            set(ref cfg, "user", "pass", CERTLOCATION.CERT_IN_STORE, Text(CaCert));
             foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
             {
                 SDCConfig k = c;
                 StringBuilder user = new StringBuilder(), pwd = new StringBuilder();
                 CERTLOCATION location = CERTLOCATION.CERT_NONE;
                 byte[] caCert = new byte[CRED_CERT_SZ];
-                Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetPEAPGTCCred(ref k, user, pwd, ref location, caCert));
-                Assert.Equal(("gtc-user", "gtc-pass", CERTLOCATION.CERT_FILE, "gtc-ca.pem"), (user.ToString(), pwd.ToString(), location, Text(caCert)));
+                Assert.Equal(SDCERR.SDCERR_SUCCESS, get(ref k, user, pwd, ref location, caCert));
+                Assert.Equal(("user", "pass", CERTLOCATION.CERT_IN_STORE, CaCert), (user.ToString(), pwd.ToString(), location, Text(caCert)));
             }
+        }
+
+        //! <summary>EAP-TLS and PEAP-TLS: user, user certificate and CA certificate.</summary>
+        private static void CheckTLSCred(EAPTYPE eapType, SetTLSCred set, GetTLSCred get)
+        {
+            SDCConfig cfg = EapConfig(eapType);
+            Assert.Equal(SDCERR.SDCERR_SUCCESS, set(ref cfg, "user", Text("user.pem"), CERTLOCATION.CERT_FILE, Text(CaCert)));
+            foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
+            {
+                SDCConfig k = c;
+                StringBuilder user = new StringBuilder();
+                CERTLOCATION location = CERTLOCATION.CERT_NONE;
+                byte[] userCert = new byte[CRED_CERT_SZ], caCert = new byte[CRED_CERT_SZ];
+                Assert.Equal(SDCERR.SDCERR_SUCCESS, get(ref k, user, userCert, ref location, caCert));
+                Assert.Equal(("user", "user.pem", CERTLOCATION.CERT_FILE, CaCert), (user.ToString(), Text(userCert), location, Text(caCert)));
+            }
+        }
+
+        [Fact]
+        public void SetPEAPGTCCredThenGetPEAPGTCCred()
+        {
+            CheckPasswordCred(EAPTYPE.EAP_PEAPGTC, SDK.SetPEAPGTCCred, SDK.GetPEAPGTCCred);
         }
 
         [Fact]
         public void SetPEAPMSCHAPCredThenGetPEAPMSCHAPCred()
         {
-            SDCConfig cfg = EapConfig(EAPTYPE.EAP_PEAPMSCHAP);
-            SDK.SetPEAPMSCHAPCred(ref cfg, "ms-user", "ms-pass", CERTLOCATION.CERT_FULL_STORE, Text("ms-ca"));
-            foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
-            {
-                SDCConfig k = c;
-                StringBuilder user = new StringBuilder(), pwd = new StringBuilder();
-                CERTLOCATION location = CERTLOCATION.CERT_NONE;
-                byte[] caCert = new byte[CRED_CERT_SZ];
-                Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetPEAPMSCHAPCred(ref k, user, pwd, ref location, caCert));
-                Assert.Equal(("ms-user", "ms-pass", CERTLOCATION.CERT_FULL_STORE, "ms-ca"), (user.ToString(), pwd.ToString(), location, Text(caCert)));
-            }
+            CheckPasswordCred(EAPTYPE.EAP_PEAPMSCHAP, SDK.SetPEAPMSCHAPCred, SDK.GetPEAPMSCHAPCred);
         }
 
         [Fact]
         public void SetEAPTTLSCredThenGetEAPTTLSCred()
         {
-            SDCConfig cfg = EapConfig(EAPTYPE.EAP_EAPTTLS);
-            SDK.SetEAPTTLSCred(ref cfg, "ttls-user", "ttls-pass", CERTLOCATION.CERT_IN_STORE, Text(new string('c', 46)));
-            foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
-            {
-                SDCConfig k = c;
-                StringBuilder user = new StringBuilder(), pwd = new StringBuilder();
-                CERTLOCATION location = CERTLOCATION.CERT_NONE;
-                byte[] caCert = new byte[CRED_CERT_SZ];
-                Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetEAPTTLSCred(ref k, user, pwd, ref location, caCert));
-                Assert.Equal(("ttls-user", "ttls-pass", CERTLOCATION.CERT_IN_STORE, new string('c', 46)), (user.ToString(), pwd.ToString(), location, Text(caCert)));
-            }
+            CheckPasswordCred(EAPTYPE.EAP_EAPTTLS, SDK.SetEAPTTLSCred, SDK.GetEAPTTLSCred);
         }
 
         [Fact]
         public void SetEAPTLSCredThenGetEAPTLSCred()
         {
-            SDCConfig cfg = EapConfig(EAPTYPE.EAP_EAPTLS);
-            Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.SetEAPTLSCred(ref cfg, "tls-user", Text("user.pem"), CERTLOCATION.CERT_FILE, Text("tls-ca.pem")));
-            foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
-            {
-                SDCConfig k = c;
-                StringBuilder user = new StringBuilder();
-                CERTLOCATION location = CERTLOCATION.CERT_NONE;
-                byte[] userCert = new byte[CRED_CERT_SZ], caCert = new byte[CRED_CERT_SZ];
-                Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetEAPTLSCred(ref k, user, userCert, ref location, caCert));
-                Assert.Equal(("tls-user", "user.pem", CERTLOCATION.CERT_FILE, "tls-ca.pem"), (user.ToString(), Text(userCert), location, Text(caCert)));
-            }
+            CheckTLSCred(EAPTYPE.EAP_EAPTLS, SDK.SetEAPTLSCred, SDK.GetEAPTLSCred);
         }
 
         [Fact]
         public void SetPEAPTLSCredThenGetPEAPTLSCred()
         {
-            SDCConfig cfg = EapConfig(EAPTYPE.EAP_PEAPTLS);
-            Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.SetPEAPTLSCred(ref cfg, "ptls-user", Text("puser.pem"), CERTLOCATION.CERT_IN_STORE, Text("ptls-ca")));
-            foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
-            {
-                SDCConfig k = c;
-                StringBuilder user = new StringBuilder();
-                CERTLOCATION location = CERTLOCATION.CERT_NONE;
-                byte[] userCert = new byte[CRED_CERT_SZ], caCert = new byte[CRED_CERT_SZ];
-                Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetPEAPTLSCred(ref k, user, userCert, ref location, caCert));
-                Assert.Equal(("ptls-user", "puser.pem", CERTLOCATION.CERT_IN_STORE, "ptls-ca"), (user.ToString(), Text(userCert), location, Text(caCert)));
-            }
+            CheckTLSCred(EAPTYPE.EAP_PEAPTLS, SDK.SetPEAPTLSCred, SDK.GetPEAPTLSCred);
         }
 
         [Fact]
