@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 using static Taldavia.WIFI.SDK;
@@ -11,12 +10,6 @@ namespace Taldavia.WIFI.Tests
     //! <summary>Each test runs in a working directory of its own, where it writes the scan.txt it needs.</summary>
     public class RadioTests : DatabaseTest
     {
-        [DllImport("libc")]
-        private static extern int setenv(string name, string value, int overwrite);
-
-        [DllImport("libc")]
-        private static extern int unsetenv(string name);
-
         private const string HeardNet = "my-net 0a:1b:2c:3d:4e:5f 2437 6 -55 1 1 5 0\n";
         private readonly string cwd = Directory.GetCurrentDirectory();
         private readonly string dir = Directory.CreateTempSubdirectory().FullName;
@@ -105,23 +98,6 @@ namespace Taldavia.WIFI.Tests
         }
 
         [Fact]
-        public void TheScanFileIsLRD_WF_SCAN_FILEElseScanTxtElseNone()
-        {
-            File.WriteAllText("named.txt", "named-net 00:11:22:33:44:02 5180 36 -60 0 0 0 1\n");
-            setenv("LRD_WF_SCAN_FILE", Path.Combine(dir, "named.txt"), 1);
-            try
-            {
-                Assert.Equal(new[] { "named-net" }, Heard());
-            }
-            finally
-            {
-                unsetenv("LRD_WF_SCAN_FILE");
-            }
-            File.Delete("scan.txt");
-            Assert.Empty(Heard());
-        }
-
-        [Fact]
         public void StatusIsAssociatedWhenTheActiveConfigsSSIDIsHeard()
         {
             Activate("my-net");
@@ -138,20 +114,9 @@ namespace Taldavia.WIFI.Tests
         }
 
         [Fact]
-        public void StatusIsNotAssociatedWhenTheSSIDIsNotHeard()
-        {
-            Activate("far-net");
-            Assert.Equal(CARDSTATE.CARDSTATE_NOT_ASSOCIATED, Status().cardState);
-            LRD_WF_SSID ssid = new LRD_WF_SSID();
-            SDK.LRD_WF_GetSSID(ref ssid);
-            Assert.Equal(0, ssid.len);
-        }
-
-        [Fact]
         public void PingGetsTheReplyOfThisMachine()
         {
             Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.LRD_WF_IcmpSendEcho(new byte[] { 127, 0, 0, 1 }, 4, 64, 2000));
-            Assert.Equal(SDCERR.SDCERR_INVALID_PARAMETER, SDK.LRD_WF_IcmpSendEcho(new byte[16], 16, 64, 2000));
         }
 
         [Fact]

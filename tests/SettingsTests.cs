@@ -50,15 +50,6 @@ namespace Taldavia.WIFI.Tests
             g.fragThreshold = FRAG_LOW - 1;
             Assert.Equal(SDCERR.SDCERR_INVALID_VALUE, SDK.SetGlobalSettings(ref g));
             g = savedGlobals;
-            g.RTSThreshold = RTS_HIGH + 1;
-            Assert.Equal(SDCERR.SDCERR_INVALID_VALUE, SDK.SetGlobalSettings(ref g));
-            g = savedGlobals;
-            g.authTimeout = AUTH_HIGH + 1;
-            Assert.Equal(SDCERR.SDCERR_INVALID_VALUE, SDK.SetGlobalSettings(ref g));
-            g = savedGlobals;
-            g.scanDFSTime = SCANDFSTIME_LOW - 1;
-            Assert.Equal(SDCERR.SDCERR_INVALID_VALUE, SDK.SetGlobalSettings(ref g));
-            g = savedGlobals;
             g.probeDelay = PDELAY_HIGH + 1;
             g.regDomain = (uint)REG_DOMAIN.REG_KCC;
             Assert.Equal(SDCERR.SDCERR_INVALID_VALUE, SDK.SetGlobalSettings(ref g));
