@@ -476,7 +476,7 @@ namespace Taldavia.WIFI
         {
             byte[] buff = new byte[COMPONENT_STRUCT_SIZE * bufSize];
 
-            LRD_WF_getComponentVersions(buff, bufSize, ref numItemsFound);
+            SDCERR result = LRD_WF_getComponentVersions(buff, bufSize, ref numItemsFound);
 
             int count = COMPONENT_STRUCT_SIZE * (int)bufSize;
             String strBuf = Encoding.Default.GetString(buff, 0, count);
@@ -486,7 +486,7 @@ namespace Taldavia.WIFI
                 versionBuffer[i / COMPONENT_STRUCT_SIZE].componentVersion = strBuf.Substring(i + COMPONENT_NAME_SIZE, COMPONENT_VERSION_SIZE).Replace('\0', ' ').Trim();
             }
 
-            return SDCERR.SDCERR_SUCCESS;
+            return result;
         }
 
         //!<summary>Activates a configuration.</summary> 
@@ -563,10 +563,10 @@ namespace Taldavia.WIFI
             cfg.WEPKeys.buffer = new byte[CRYPT_BUFFER_SIZE];
             try
             {
-                Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7, cfg.userName.packStruct, 0, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
-                Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2), cfg.userPwd.packStruct, 0, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
-                Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 2, cfg.PSK.packStruct, 0, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
-                Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 3, cfg.WEPKeys.packStruct, 0, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
+                cfg.userName.packStruct = new ArraySegment<byte>(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7, CRYPT_BUFFER_SIZE + sizeof(uint) * 2).ToArray();
+                cfg.userPwd.packStruct = new ArraySegment<byte>(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2), CRYPT_BUFFER_SIZE + sizeof(uint) * 2).ToArray();
+                cfg.PSK.packStruct = new ArraySegment<byte>(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 2, CRYPT_BUFFER_SIZE + sizeof(uint) * 2).ToArray();
+                cfg.WEPKeys.packStruct = new ArraySegment<byte>(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 3, CRYPT_BUFFER_SIZE + sizeof(uint) * 2).ToArray();
             }
             catch (Exception) { }
 
@@ -600,7 +600,7 @@ namespace Taldavia.WIFI
                 Array.Copy(cfg.PSK.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 2, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
                 Array.Copy(cfg.WEPKeys.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 3, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
             }
-            catch (Exception){ }
+            catch (Exception){ return SDCERR.SDCERR_INVALID_CONFIG; }
             return addConfig(cfgbytes);
         }
 
@@ -631,15 +631,12 @@ namespace Taldavia.WIFI
             Array.Copy(BitConverter.GetBytes((Int32)cfg.radioMode), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 6, sizeof(Int32));
             Array.Copy(cfg.WEPKeys.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 3, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
             
-            string userNameString = Encoding.ASCII.GetString(cfg.userName.buffer, 0, CRYPT_BUFFER_SIZE);
-            string userPwdString = Encoding.ASCII.GetString(cfg.userPwd.buffer, 0, CRYPT_BUFFER_SIZE);
-            string PSKstring = Encoding.ASCII.GetString(cfg.PSK.buffer, 0, CRYPT_BUFFER_SIZE).Replace('\0', ' ').Trim();
-            Array.Copy(Encoding.ASCII.GetBytes(userNameString), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, userNameString.Length);
-            Array.Copy(Encoding.ASCII.GetBytes(userPwdString), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2), userPwdString.Length);
-            Array.Copy(Encoding.ASCII.GetBytes(PSKstring), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 2, PSKstring.Length);
+            Array.Copy(cfg.userName.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
+            Array.Copy(cfg.userPwd.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2), CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
+            Array.Copy(cfg.PSK.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (CRYPT_BUFFER_SIZE + sizeof(uint) * 2) * 2, CRYPT_BUFFER_SIZE + sizeof(uint) * 2);
             try {
                 result = modifyConfig(cname, cfgbytes);
-            } catch (Exception) { }
+            } catch (Exception) { result = SDCERR.SDCERR_FAIL; }
             return result;
         }
 
@@ -870,10 +867,10 @@ namespace Taldavia.WIFI
             Array.Copy(BitConverter.GetBytes(gcfg.Reserved), 0, gbuffer, 387, 2);
             try
             {
-                Array.Copy(BitConverter.GetBytes(gcfg.aLRS), 0, gbuffer, 389, 4);
+                Array.Copy(BitConverter.GetBytes(gcfg.Reserved1), 0, gbuffer, 389, 4);
                 result = setGlobalSettings(gbuffer);
             }
-            catch (Exception) { }
+            catch (Exception) { result = SDCERR.SDCERR_FAIL; }
             return result;
         }
 
@@ -1268,7 +1265,7 @@ namespace Taldavia.WIFI
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
-            return SDCERR.SDCERR_SUCCESS;
+            return result;
         }
 
         //!<summary>Gets the PEAP-GTCcredentials in a configuration.</summary>
@@ -1325,7 +1322,7 @@ namespace Taldavia.WIFI
             byte[] cfgbytes;
             ConvertConfigToByteArray(cfg, out cfgbytes);
 
-            setPEAPMSCHAPCred(cfgbytes, usernamebytes, passwordbytes, CAcertLocation, caCert);
+            SDCERR result = setPEAPMSCHAPCred(cfgbytes, usernamebytes, passwordbytes, CAcertLocation, caCert);
 
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
@@ -1333,7 +1330,7 @@ namespace Taldavia.WIFI
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
-            return SDCERR.SDCERR_SUCCESS;
+            return result;
         }
 
         //!<summary>Gets the PEAP-MSCHAPcredentials in a configuration.</summary>
@@ -1454,7 +1451,7 @@ namespace Taldavia.WIFI
             byte[] cfgbytes;
             ConvertConfigToByteArray(cfg, out cfgbytes);
 
-            setEAPTTLSCred(cfgbytes, usernamebytes, passwordbytes, CAcertLocation, caCert);
+            SDCERR result = setEAPTTLSCred(cfgbytes, usernamebytes, passwordbytes, CAcertLocation, caCert);
 
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
@@ -1462,7 +1459,7 @@ namespace Taldavia.WIFI
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
-            return SDCERR.SDCERR_SUCCESS;
+            return result;
         }
 
         //!<summary>Gets the EAP-TTLS credentials in a configuration.</summary>
@@ -1651,7 +1648,7 @@ namespace Taldavia.WIFI
             Array.Copy(BitConverter.GetBytes(gcfg.aLRS), 0, outConfig, 381, 4);
             Array.Copy(BitConverter.GetBytes(gcfg.roamPeriodms), 0, outConfig, 385, 2);
             Array.Copy(BitConverter.GetBytes(gcfg.Reserved), 0, outConfig, 387, 2);
-            Array.Copy(BitConverter.GetBytes(gcfg.aLRS), 0, outConfig, 389, 4);
+            Array.Copy(BitConverter.GetBytes(gcfg.Reserved1), 0, outConfig, 389, 4);
 
             return result;
         }
@@ -1813,7 +1810,7 @@ namespace Taldavia.WIFI
             Array.Copy(Encoding.ASCII.GetBytes(filename), cname, filename.Length);
             all.configThirdParty = Marshal.AllocHGlobal(Marshal.SizeOf(configThirdParty));
             all.configGlobal = Marshal.AllocHGlobal(Marshal.SizeOf(configGlobal));
-            all.configs = Marshal.AllocHGlobal(Marshal.SizeOf(configs[0]) * configs.Length);
+            all.configs = Marshal.AllocHGlobal(SDCCONFIG_SIZE * MAX_CFGS);
             all.numConfigs = (UInt32)configs.Length;
             all.numConfigs = 0; // workaround
 
@@ -1900,7 +1897,7 @@ namespace Taldavia.WIFI
             }
             if (exportconfigs)
             {
-                all.configs = Marshal.AllocHGlobal(SDCCONFIG_SIZE * configs.Length);
+                all.configs = Marshal.AllocHGlobal(SDCCONFIG_SIZE * MAX_CFGS);
                 int configCounter = 0;
                 byte[] cfgsbytes = new byte[SDCCONFIG_SIZE * MAX_CFGS];
                 byte[] onecfgbyte = new byte[SDCCONFIG_SIZE];
@@ -1921,7 +1918,7 @@ namespace Taldavia.WIFI
             {
                 result = exportSettings(cname, ref all);
             }
-            catch (Exception) { }
+            catch (Exception) { result = SDCERR.SDCERR_FAIL; }
 
             Marshal.FreeHGlobal(all.configs);
             Marshal.FreeHGlobal(all.configGlobal);

@@ -133,11 +133,12 @@ namespace Taldavia.WIFI.Tests
             SDK.ActivateConfig("Old");
 
             cfg = NewConfig("New", "new-net");
+            cfg.userPwd.buffer[0] = 0xE9;
             Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.ModifyConfig("Old", ref cfg));
             SDCConfig got = new SDCConfig();
             Assert.Equal(SDCERR.SDCERR_INVALID_NAME, SDK.GetConfig("Old", ref got));
             Assert.Equal(SDCERR.SDCERR_SUCCESS, SDK.GetConfig("New", ref got));
-            Assert.Equal("new-net", got.SSID);
+            Assert.Equal(("new-net", (byte)0xE9), (got.SSID, got.userPwd.buffer[0]));
             Assert.Equal("New", CurrentConfig());
 
             Assert.Equal(SDCERR.SDCERR_INVALID_NAME, SDK.ModifyConfig("Absent", ref cfg));

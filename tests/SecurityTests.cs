@@ -156,8 +156,10 @@ namespace Taldavia.WIFI.Tests
         //! <summary>PEAP-GTC, PEAP-MSCHAP and EAP-TTLS: user, password and CA certificate.</summary>
         private static void CheckPasswordCred(EAPTYPE eapType, SetPasswordCred set, GetPasswordCred get)
         {
-            SDCConfig cfg = EapConfig(eapType);
-            set(ref cfg, "user", "pass", CERTLOCATION.CERT_IN_STORE, Text(CaCert));
+            SDCConfig cfg = EapConfig(EAPTYPE.EAP_LEAP);
+            Assert.Equal(SDCERR.SDCERR_INVALID_EAP_TYPE, set(ref cfg, "user", "pass", CERTLOCATION.CERT_IN_STORE, Text(CaCert)));
+            cfg = EapConfig(eapType);
+            Assert.Equal(SDCERR.SDCERR_SUCCESS, set(ref cfg, "user", "pass", CERTLOCATION.CERT_IN_STORE, Text(CaCert)));
             foreach (SDCConfig c in new[] { cfg, Stored(cfg) })
             {
                 SDCConfig k = c;

@@ -77,7 +77,7 @@ namespace Taldavia.WIFI.Tests
         [Fact]
         public void ExportSettingsThenGetConfigFileInfoThenImportSettings()
         {
-            SDCConfig[] configs = new SDCConfig[MAX_CFGS];
+            SDCConfig[] configs = new SDCConfig[2];
             configs[0] = NewConfig("Exported", "exp-net");
             SDK.SetPSK(ref configs[0], "exported-key");
             configs[1] = NewConfig("Second");
