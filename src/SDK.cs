@@ -718,7 +718,7 @@ namespace Taldavia.WIFI
                 list[i].Bssid = new SCAN_ITEM_INFO[1];
                 list[i].Bssid[0].ssid = Encoding.ASCII.GetString(listbytes, index, 40).Replace('\0', ' ').Trim();
                 list[i].Bssid[0].bssid = Encoding.ASCII.GetString(listbytes, index + 40, 20).Replace('\0', ' ').Trim();
-                list[i].Bssid[0].freq = BitConverter.ToInt32(listbytes, index + AUTH_HIGH);
+                list[i].Bssid[0].freq = BitConverter.ToInt32(listbytes, index + 60);
                 list[i].Bssid[0].channel = BitConverter.ToInt32(listbytes, index + 64);
                 list[i].Bssid[0].rssi = BitConverter.ToInt32(listbytes, index + 68);
                 list[i].Bssid[0].security = BitConverter.ToInt32(listbytes, index + 72);
@@ -1131,7 +1131,7 @@ namespace Taldavia.WIFI
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, PSK_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
             return result;
         }
         
@@ -1261,7 +1261,7 @@ namespace Taldavia.WIFI
 
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_UCA_POS, cfg.userName.buffer, CRED_UCA_POS, CRED_CERT_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_CA_POS, cfg.userName.buffer, CRED_CA_POS, CRED_CERT_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
@@ -1326,7 +1326,7 @@ namespace Taldavia.WIFI
 
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_UCA_POS, cfg.userName.buffer, CRED_UCA_POS, CRED_CERT_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_CA_POS, cfg.userName.buffer, CRED_CA_POS, CRED_CERT_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
@@ -1394,7 +1394,7 @@ namespace Taldavia.WIFI
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_UCA_POS, cfg.userName.buffer, CRED_UCA_POS, CRED_CERT_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)) + CRED_UCA_POS, cfg.userPwd.buffer, CRED_UCA_POS, CRED_CERT_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)) + CRED_CA_POS, cfg.userPwd.buffer, CRED_CA_POS, CRED_CERT_SZ);
 
             return result;
         }
@@ -1455,7 +1455,7 @@ namespace Taldavia.WIFI
 
             cfg.userName.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_UCA_POS, cfg.userName.buffer, CRED_UCA_POS, CRED_CERT_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_CA_POS, cfg.userName.buffer, CRED_CA_POS, CRED_CERT_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)), cfg.userPwd.buffer, 0, USER_PWD_SZ);
 
@@ -1522,7 +1522,7 @@ namespace Taldavia.WIFI
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8, cfg.userName.buffer, 0, USER_NAME_SZ);
             Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 8 + CRED_UCA_POS, cfg.userName.buffer, CRED_UCA_POS, CRED_CERT_SZ);
             cfg.userPwd.buffer = new byte[CRYPT_BUFFER_SIZE];
-            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)) + CRED_UCA_POS, cfg.userPwd.buffer, CRED_UCA_POS, CRED_CERT_SZ);
+            Array.Copy(cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + (128 + sizeof(uint)) + CRED_CA_POS, cfg.userPwd.buffer, CRED_CA_POS, CRED_CERT_SZ);
 
             return result;
         }
