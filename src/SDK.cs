@@ -514,17 +514,17 @@ namespace Taldavia.WIFI
             Array.Copy(Encoding.ASCII.GetBytes(cfg.configName), 0, cfgbytes, 0, cfg.configName.Length);
             Array.Copy(Encoding.ASCII.GetBytes(cfg.SSID), 0, cfgbytes, CONFIG_NAME_SZ, cfg.SSID.Length);
             Array.Copy(Encoding.ASCII.GetBytes(cfg.clientName), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ, cfg.clientName.Length);
-            Array.Copy(BitConverter.GetBytes(cfg.txPower), 0, cfgbytes, 33 + 33 + 17, sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.authType), 0, cfgbytes, 33 + 33 + 17 + sizeof(int), sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.eapType), 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 2, sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.powerSave), 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 3, sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.wepType), 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 4, sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.bitRate), 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 5, sizeof(Int32));
-            Array.Copy(BitConverter.GetBytes((Int32)cfg.radioMode), 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 6, sizeof(Int32));
-            Array.Copy(cfg.userName.packStruct, 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 7, 128);
-            Array.Copy(cfg.userPwd.packStruct, 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 7 + 128, 128);
-            Array.Copy(cfg.PSK.packStruct, 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 7 + 128 * 2, 128);
-            Array.Copy(cfg.WEPKeys.packStruct, 0, cfgbytes, 33 + 33 + 17 + sizeof(int) * 7 + 128 * 3, 128);
+            Array.Copy(BitConverter.GetBytes(cfg.txPower), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ, sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.authType), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int), sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.eapType), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 2, sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.powerSave), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 3, sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.wepType), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 4, sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.bitRate), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 5, sizeof(Int32));
+            Array.Copy(BitConverter.GetBytes((Int32)cfg.radioMode), 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 6, sizeof(Int32));
+            Array.Copy(cfg.userName.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7, 128);
+            Array.Copy(cfg.userPwd.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + 128, 128);
+            Array.Copy(cfg.PSK.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + 128 * 2, 128);
+            Array.Copy(cfg.WEPKeys.packStruct, 0, cfgbytes, CONFIG_NAME_SZ + SSID_SZ + CLIENT_NAME_SZ + sizeof(int) * 7 + 128 * 3, 128);
 
             result = setDefaultConfigValues(cfgbytes);
             ConvertByteArrayToConfig(ref cfgbytes, ref cfg);
@@ -768,7 +768,7 @@ namespace Taldavia.WIFI
             gcfg.txTestTimeout = BitConverter.ToUInt32(gbuffer, 92);
             gcfg.WMEenabled = BitConverter.ToUInt32(gbuffer, 96);
             gcfg.CCXFeatures = (CCX_FEATURES)BitConverter.ToInt32(gbuffer, 100);
-            gcfg.certPath = Encoding.ASCII.GetString(gbuffer, 104, 65).Replace('\0', ' ').Trim();
+            gcfg.certPath = Encoding.ASCII.GetString(gbuffer, 104, MAX_CERT_PATH).Replace('\0', ' ').Trim();
             gcfg.adminPassword.buffer = new byte[CRYPT_BUFFER_SIZE];
             try {
                 Array.Copy(gbuffer, 173, gcfg.adminPassword.buffer, 0, CRYPT_BUFFER_SIZE);
@@ -1683,7 +1683,7 @@ namespace Taldavia.WIFI
             gcfg.txTestTimeout = BitConverter.ToUInt32(input, 92);
             gcfg.WMEenabled = BitConverter.ToUInt32(input, 96);
             gcfg.CCXFeatures = (CCX_FEATURES)BitConverter.ToInt32(input, 100);
-            gcfg.certPath = Encoding.ASCII.GetString(input, 104, 65).Replace('\0', ' ').Trim();
+            gcfg.certPath = Encoding.ASCII.GetString(input, 104, MAX_CERT_PATH).Replace('\0', ' ').Trim();
             gcfg.adminPassword.buffer = new byte[CRYPT_BUFFER_SIZE];
             try
             {
@@ -2728,7 +2728,7 @@ namespace Taldavia.WIFI
             //<summary>see CCX_FEATURES</summary>
             public CCX_FEATURES CCXFeatures;
             //<summary>Path to store certs in filesystem</summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 65)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_CERT_PATH)]
             public string certPath;
             //<summary>not used</summary>
             public CRYPT adminPassword;
