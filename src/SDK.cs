@@ -951,15 +951,15 @@ namespace Taldavia.WIFI
             }
             status.APName = APNameString;
             status.eapType = (EAPTYPE)BitConverter.ToInt32(statusbytes, 91);
-            status.channel = (UInt32)BitConverter.ToInt32(statusbytes, 95);
-            status.rssi = (Int32)BitConverter.ToInt32(statusbytes, 99);
+            status.channel = BitConverter.ToUInt32(statusbytes, 95);
+            status.rssi = BitConverter.ToInt32(statusbytes, 99);
             status.bitRate = (BITRATE)BitConverter.ToInt32(statusbytes, 103);
             status.txPower = (TXPOWER)BitConverter.ToInt32(statusbytes, 107);
-            status.driverVersion = (Int32)BitConverter.ToInt32(statusbytes, 111);
+            status.driverVersion = BitConverter.ToInt32(statusbytes, 111);
             status.radioType = (RADIOTYPE)BitConverter.ToInt32(statusbytes, 115);
-            status.DTIM = (UInt32)BitConverter.ToInt32(statusbytes, 119);
-            status.beaconPeriod = (UInt32)BitConverter.ToInt32(statusbytes, 123);
-            status.beaconsReceived = (UInt32)BitConverter.ToInt32(statusbytes, 127);
+            status.DTIM = BitConverter.ToUInt32(statusbytes, 119);
+            status.beaconPeriod = BitConverter.ToUInt32(statusbytes, 123);
+            status.beaconsReceived = BitConverter.ToUInt32(statusbytes, 127);
 
             return SDCERR.SDCERR_SUCCESS;
         }
@@ -1775,10 +1775,10 @@ namespace Taldavia.WIFI
             byte[] cfgbytes = new byte[CONFIG_FILE_INFO_SIZE];
             SDCERR result = getConfigFileInfo(cname, cfgbytes);
 
-            cfg.numConfigs = (UInt32)BitConverter.ToInt32(cfgbytes, 0);
-            cfg.globalConfigPresent = (byte)BitConverter.ToChar(cfgbytes, 4);
-            cfg.thirdPartyConfigPresent = (byte)BitConverter.ToChar(cfgbytes, 5);
-            cfg.sdkVersion = (UInt32)BitConverter.ToInt32(cfgbytes, 6);
+            cfg.numConfigs = BitConverter.ToUInt32(cfgbytes, 0);
+            cfg.globalConfigPresent = cfgbytes[4];
+            cfg.thirdPartyConfigPresent = cfgbytes[5];
+            cfg.sdkVersion = BitConverter.ToUInt32(cfgbytes, 6);
             return result;
         }
 
