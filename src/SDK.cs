@@ -685,7 +685,7 @@ namespace Taldavia.WIFI
         {
             int index = 0;
             byte[] cfgsbytes = new byte[SDCCONFIG_SIZE * MAX_CFGS];
-            byte[] onecfgbyte = new byte[SDCCONFIG_SIZE];
+            byte[] onecfgbyte;
             for (int i = 0; i < num; i++)
             {
                 ConvertConfigToByteArray(cfgs[i], out onecfgbyte);
@@ -1883,14 +1883,14 @@ namespace Taldavia.WIFI
             Array.Copy(Encoding.ASCII.GetBytes(filename), cname, filename.Length);
             if (export3rdparty)
             {
-                byte[] cfgbytes = new byte[Marshal.SizeOf(typeof(SDC3rdPartyConfig))];
+                byte[] cfgbytes;
                 all.configThirdParty = Marshal.AllocHGlobal(Marshal.SizeOf(configThirdParty));
                 ConvertThirdPartyConfigToByteArray(ref configThirdParty, out cfgbytes);
                 Marshal.Copy(cfgbytes, 0, all.configThirdParty, cfgbytes.Length);
             }
             if (exportglobal)
             {
-                byte[] cfgbytes = new byte[Marshal.SizeOf(typeof(SDCGlobalConfig))];
+                byte[] cfgbytes;
                 all.configGlobal = Marshal.AllocHGlobal(Marshal.SizeOf(configGlobal));
                 ConvertGlobalsToByteArray(ref configGlobal, out cfgbytes);
                 Marshal.Copy(cfgbytes, 0, all.configGlobal, cfgbytes.Length);
@@ -1900,7 +1900,7 @@ namespace Taldavia.WIFI
                 all.configs = Marshal.AllocHGlobal(SDCCONFIG_SIZE * MAX_CFGS);
                 int configCounter = 0;
                 byte[] cfgsbytes = new byte[SDCCONFIG_SIZE * MAX_CFGS];
-                byte[] onecfgbyte = new byte[SDCCONFIG_SIZE];
+                byte[] onecfgbyte;
                 for (int i = 0; i < confignum; i++)
                 {
                     ConvertConfigToByteArray(configs[i], out onecfgbyte);
